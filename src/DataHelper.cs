@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using SQLDMO;
+
+namespace DataBase
+{
+	/// <summary>
+	/// 数据库备份、还原处理类
+	/// </summary>
+	public class DataHelper
+	{
+		#region 备份SQL Server数据库
+		/// <summary>
+		/// 备份SQL Server数据库
+		/// </summary>
+		/// <param name="BackupFileFullName">备份文件的完整名称</param>
+		/// <param name="BackupDataBaseName">数据库名称</param>
+		/// <param name="Prompt">是否提示</param>
+		/// <returns>操作是否成功</returns>
+		public bool BackupSqlDataBase(string BackupFileFullName, string BackupDataBaseName, bool Prompt)
+		{
+			bool RetVal = false;
+			
+			try
+			{
+				string BackupFileName = System.IO.Path.GetDirectoryName(BackupFileFullName);				
+				string FileName = System.IO.Path.GetFileName(BackupFileFullName);
+				
+				//验证备份文件目录									
+				DirectoryInfo objDir = new DirectoryInfo(BackupFileName);
+				if(!objDir.Exists)
+				{
+					//创建备份文件目录
+					try
+					{
+						objDir.Create();
+					}
+					catch 
+					{
+						return RetVal;
+					}
+				}
+				
+			}
+			catch(Exception ex)
+			{
+				
+			}
+			return RetVal;
+		}
+		#endregion
+
+	}
+}
