@@ -63,11 +63,14 @@ namespace DataBase
 					tmpadoConn.Open();
 				}
 				sqlconn = tmpadoConn;
+				Data_Connect_State = true;
 				return RetValue_Success;
             }
 			catch (Exception tmpe)
 			{
 				sqlconn = null;
+				Data_Connect_State = false;
+				return_str = tmpe.Message;
 				return RetValue_DataSource_Error;
             }
         }
@@ -82,6 +85,7 @@ namespace DataBase
 			try
 			{
 				sqlconn.Close();
+				Data_Connect_State = false;
 				return RetValue_Success;
             }
 			catch

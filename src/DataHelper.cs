@@ -41,10 +41,26 @@ namespace DataBase
 					}
 				}
 				
+				//以信任连接连到本机服务器，备份数据库后断开
+				SQLServer objServer = new SQLServer();
+				objServer.Connect("(local)");
+				Backup objBackup = new Backup();
+				objBackup.Database = BackupDataBaseName;
+				objBackup.Files = BackupFileFullName;
+				objBackup.SQLBackup(objServer);
+				objServer.DisConnect();
+				RetVal = true;
+				if(Prompt)
+				{
+					Console.WriteLine("数据库备份成功：" + BackupFileFullName);
+				}
 			}
 			catch(Exception ex)
 			{
-				
+				if(Prompt)
+				{
+					Console.WriteLine("数据库备份失败：" + ex.Message);
+				}
 			}
 			return RetVal;
 		}
