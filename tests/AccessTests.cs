@@ -49,6 +49,8 @@ namespace DataBase.Tests
 			Assert.Equal(Access.RetValue_Success, Access.Data_Close());
 			Assert.False(Access.Data_Connect_State);
 			Assert.Equal(Access.RetValue_DataIsClose_Error, Access.Data_Table_Insert("T", "Id", "3"));
+			Assert.Equal(Access.RetValue_Success, Access.Data_Connect());
+			Assert.True(Access.Data_Connect_State);
 
 			Access.Data_Set_String(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mdb"));
 			Assert.Equal(Access.RetValue_DataSource_Error, Access.Data_Connect());
