@@ -58,7 +58,7 @@ namespace DataBase
 			try
 			{
 				tmpadoConn = new OleDbConnection(DataString);
-				if (Convert.ToInt32(tmpadoConn.State) == Convert.ToInt32(ConnectionState.Closed))
+				if (tmpadoConn.State == ConnectionState.Closed)
 				{
 					tmpadoConn.Open();
 				}
