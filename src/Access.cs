@@ -116,8 +116,7 @@ namespace DataBase
 				{
 					return RetValue_DataIsClose_Error;
 				}
-				string sql = "";
-				sql = "CREATE TABLE ";
+				string sql = "CREATE TABLE ";
 				sql += tabName;
 				sql += "(";
 				sql += tabValue;
@@ -147,8 +146,7 @@ namespace DataBase
 					return RetValue_DataIsClose_Error;
 				}
 				//判断有无记录，有则返回错误，无则直接删表
-				string sql = "";
-				sql = "SELECT * FROM ";
+				string sql = "SELECT * FROM ";
 				sql += tabName;
 				OleDbCommand cmd1 = new OleDbCommand(sql, sqlconn);
 				OleDbDataReader data = cmd1.ExecuteReader();
@@ -159,8 +157,7 @@ namespace DataBase
 				}
 				data.Close();
 				//删除
-				string sql2 = "";
-				sql2 = "DROP TABLE ";
+				string sql2 = "DROP TABLE ";
 				sql2 += tabName;
 				OleDbCommand cmd2 = new OleDbCommand(sql2, sqlconn);
 				cmd2.ExecuteNonQuery();
@@ -186,8 +183,7 @@ namespace DataBase
 				{
 					return RetValue_DataIsClose_Error;
 				}
-				string sql = "";
-				sql = "DELETE * FROM ";
+				string sql = "DELETE * FROM ";
 				sql += tabName;
 				OleDbCommand cmd = new OleDbCommand(sql, sqlconn);
 				cmd.ExecuteNonQuery();
@@ -222,8 +218,7 @@ namespace DataBase
 				{
 					return RetValue_DataIsClose_Error;
 				}
-				string sql = "";
-				sql = "DELETE * FROM ";
+				string sql = "DELETE * FROM ";
 				sql += tabName;
 				sql += " WHERE ";
 				sql += termString;
@@ -256,8 +251,7 @@ namespace DataBase
 				{
 					return RetValue_DataIsClose_Error;
 				}
-				string sql = "";
-				sql = "INSERT INTO ";
+				string sql = "INSERT INTO ";
 				sql += tabName;
 				sql += "(";
 				sql += nameString;
@@ -305,8 +299,7 @@ namespace DataBase
 		public static long Data_id_check(string field)
 		{
 			OleDbDataReader dr = default(OleDbDataReader);
-			long num = 0;
-			num = Data_Search_ACC("select " + field + " from HotelDatas", ref dr);
+			long num = Data_Search_ACC("select " + field + " from HotelDatas", ref dr);
 			if (num < RetValue_Success)
 			{
 				return num;
@@ -362,9 +355,7 @@ namespace DataBase
 				{
 					return RetValue_DataIsClose_Error;
 				}
-				string sql = "";
-				sql = sqlstr;
-				OleDbCommand cmd = new OleDbCommand(sql, sqlconn);
+				OleDbCommand cmd = new OleDbCommand(sqlstr, sqlconn);
 				cmd.ExecuteNonQuery();
 				return RetValue_Success;
 			}
