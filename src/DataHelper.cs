@@ -23,11 +23,10 @@ namespace DataBase
 			
 			try
 			{
-				string BackupFileName = System.IO.Path.GetDirectoryName(BackupFileFullName);				
-				string FileName = System.IO.Path.GetFileName(BackupFileFullName);
+				string BackupDirectoryName = System.IO.Path.GetDirectoryName(BackupFileFullName);				
 				
 				//验证备份文件目录									
-				DirectoryInfo objDir = new DirectoryInfo(BackupFileName);
+				DirectoryInfo objDir = new DirectoryInfo(BackupDirectoryName);
 				if(!objDir.Exists)
 				{
 					//创建备份文件目录
