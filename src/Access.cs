@@ -102,7 +102,7 @@ namespace DataBase
 		/// 列名称3 数据类型3,
 		/// …　…）
 		/// CREATE TABLE Persons
-		/// (Id_P enamel(50),
+		/// (Id_P varchar(50),
 		/// LastName varchar(255),
 		/// FirstName varchar(255),
 		/// Address varchar(255),
